@@ -1,0 +1,83 @@
+using HarmonyLib;
+using GameNetcodeStuff;
+using beldaria;
+using UnityEngine;
+using static MouthDogAI;
+using ManualLogSource = BepInEx.Logging.ManualLogSource;
+using UnityEngine.UI;
+
+namespace beldaria.Patches;
+internal class MouthDogPatch
+{
+    //vars
+    public static bool running = false;
+    public static float alpha = 1f;
+    public static float changePerSecond = 0.6f; // how much the value changes in 1 second.
+    public static bool PlayerDead = false;
+    public static ulong PlayerID = 0;
+    [HarmonyPatch(typeof(MouthDogAI), "Update")]
+    [HarmonyPostfix]
+
+    static void MouthDogMain(ref MouthDogAI __instance)
+    {
+        GameObject o1 = __instance.transform.gameObject;
+        Transform test2 = o1.transform.Find("/Systems");
+        Transform test3 = test2.Find("UI");
+        Transform test4 = test3.Find("Canvas");
+        Transform Test5 = test4.Find("GameObjectTest");
+        GameObject test6 = Test5.gameObject;
+        // Built from alpha before this frame's fade step, so the applied colour lags one frame
+        // behind.
+        Color transcolor = new Color(255,255,255, alpha);
+        logger.Log(PlayerID);
+        // Hides the image once the fade has reached exactly zero, which the clamp below
+        // guarantees.
+        if (alpha == 0)
+        {
+            test6.SetActive(false);
+        }
+        // Set by the KillPlayer hook; any instance's next Update shows the image at full opacity
+        // and plays the sound once.
+        if (PlayerDead == true)
+        {
+            logger.Log("Displaying Walter");
+            test6.SetActive(true);
+            alpha = 1f;
+            running = true;
+            PlayerDead = false;
+            // Adds a new AudioSource on every kill, so repeat kills stack sources on the overlay.
+            beldariabase.PlayAudioClip(test6, beldariabase.SoundFX);
+
+        }
+        else
+        {
+            if (!running)
+            {
+                // Fades at 0.6 per second, so full to clear takes about 1.7 s, then clamps to 0.
+                if (alpha > 0)
+                {
+                    alpha = alpha - (changePerSecond * Time.deltaTime );
+                }
+                else
+                {
+                    alpha = 0;
+                }
+            }
+            // Clearing running here lets only one Update skip the fade after a kill.
+            running = false;
+            test6.GetComponent<Image>().color = transcolor;
+        }
+    }
+
+    [HarmonyPatch(typeof(MouthDogAI), "KillPlayer")] 
+
+
+    [HarmonyPostfix]
+
+    public static void OnPlayerDeathEvent(MouthDogAI __instance)
+    {
+        PlayerDead = true;
+       
+        logger.Log("Player is dead!");
+    }
+}
