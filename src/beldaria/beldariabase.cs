@@ -80,6 +80,8 @@ public class beldariabase : BaseUnityPlugin
         harmony.PatchAll(typeof(MouthDogPatch));
 
         harmony.PatchAll(typeof(StartOfRoundPatch));
+
+        harmony.PatchAll(typeof(MenuPatch));
     }
 
 
