@@ -23,6 +23,7 @@ public class MouthDogAI : MonoBehaviour
     public void KillPlayer() { }
 }
 
+// The plugin imports this namespace and uses none of its types.
 namespace GameNetcodeStuff
 {
     internal static class Namespace { }
