@@ -35,6 +35,7 @@ public static class Host
         for (int frame = 1; frame <= frames; frame++)
         {
             Time.deltaTime = secondsPerFrame;
+            Time.frameCount = frame;
             if (killFrames.Contains(frame))
                 Dog.KillPlayer();
             Dog.Update();

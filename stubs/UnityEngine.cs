@@ -145,6 +145,7 @@ namespace UnityEngine
     {
         // Set by what plays the engine's part, once a frame.
         public static float deltaTime { get; set; }
+        public static int frameCount { get; set; }
     }
 
     // The stand-in's bundle is a zip archive whose entry names are the asset names.

@@ -79,10 +79,11 @@ public class PluginTests
         GameObject overlay = Host.RoundCanvas.Find("GameObjectTest").gameObject;
         StringWriter log = CaptureLog();
         Time.deltaTime = 0.5f;
+        void Frame() { Time.frameCount++; Host.Dog.Update(); }
 
         Host.Dog.KillPlayer();
         Assert.Contains("Player is dead!", log.ToString());
-        Host.Dog.Update();
+        Frame();
         Assert.Contains("Displaying Walter", log.ToString());
         Assert.True(overlay.activeSelf);
         Assert.Equal(1f, MouthDogPatch.alpha);
@@ -91,13 +92,13 @@ public class PluginTests
         Assert.Equal(1f, source.volume);
         Assert.True(source.isPlaying);
 
-        Host.Dog.Update();
-        Host.Dog.Update();
+        Frame();
+        Frame();
         Assert.Equal(1f, overlay.GetComponent<Image>().color.a);
         Assert.Equal(1f - 0.6f * 0.5f, MouthDogPatch.alpha, 0.0001f);
 
         for (int frame = 0; frame < 10; frame++)
-            Host.Dog.Update();
+            Frame();
         Assert.Equal(0f, MouthDogPatch.alpha);
         Assert.False(overlay.activeSelf);
     }

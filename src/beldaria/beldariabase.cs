@@ -25,7 +25,9 @@ public class beldariabase : BaseUnityPlugin
 
     public static void PlayAudioClip(GameObject gameObject, AudioClip audioClip)
     {
-        AudioSource source = gameObject.AddComponent<AudioSource>();
+        AudioSource source = gameObject.GetComponent<AudioSource>();
+        if (source == null)
+            source = gameObject.AddComponent<AudioSource>();
         source.volume = 1f;
         source.clip = audioClip;
         source.Play();

@@ -15,6 +15,7 @@ internal class MouthDogPatch
     public static float changePerSecond = 0.6f; // how much the value changes in 1 second.
     public static bool PlayerDead = false;
     public static ulong PlayerID = 0;
+    public static int fadeFrame = -1;
     [HarmonyPatch(typeof(MouthDogAI), "Update")]
     [HarmonyPostfix]
 
@@ -36,7 +37,10 @@ internal class MouthDogPatch
         {
             test6.SetActive(false);
         }
-        // Set by the KillPlayer hook; any instance's next Update shows the image at full opacity
+        // One step a frame, however many dogs are alive.
+        if (fadeFrame == Time.frameCount) return;
+        fadeFrame = Time.frameCount;
+        // Set by the KillPlayer hook; the first Update of a frame after it shows the image at full opacity
         // and plays the sound once.
         if (PlayerDead == true)
         {
@@ -45,7 +49,6 @@ internal class MouthDogPatch
             alpha = 1f;
             running = true;
             PlayerDead = false;
-            // Adds a new AudioSource on every kill, so repeat kills stack sources on the overlay.
             beldariabase.PlayAudioClip(test6, beldariabase.SoundFX);
 
         }
@@ -63,7 +66,7 @@ internal class MouthDogPatch
                     alpha = 0;
                 }
             }
-            // Clearing running here lets only one Update skip the fade after a kill.
+            // Clearing running here lets only one frame skip the fade after a kill.
             running = false;
             test6.GetComponent<Image>().color = transcolor;
         }
