@@ -21,12 +21,10 @@ internal class MouthDogPatch
 
     static void MouthDogMain(ref MouthDogAI __instance)
     {
-        GameObject o1 = __instance.transform.gameObject;
-        Transform test2 = o1.transform.Find("/Systems");
-        Transform test3 = test2.Find("UI");
-        Transform test4 = test3.Find("Canvas");
-        Transform Test5 = test4.Find("GameObjectTest");
-        GameObject test6 = Test5.gameObject;
+        Transform systems = __instance.transform.Find("/Systems");
+        Transform ui = systems.Find("UI");
+        Transform canvas = ui.Find("Canvas");
+        GameObject overlay = canvas.Find("GameObjectTest").gameObject;
         // Built from alpha before this frame's fade step, so the applied colour lags one frame
         // behind.
         Color transcolor = new Color(255,255,255, alpha);
@@ -35,7 +33,7 @@ internal class MouthDogPatch
         // guarantees.
         if (alpha == 0)
         {
-            test6.SetActive(false);
+            overlay.SetActive(false);
         }
         // One step a frame, however many dogs are alive.
         if (fadeFrame == Time.frameCount) return;
@@ -45,11 +43,11 @@ internal class MouthDogPatch
         if (PlayerDead == true)
         {
             logger.Log("Displaying Walter");
-            test6.SetActive(true);
+            overlay.SetActive(true);
             alpha = 1f;
             running = true;
             PlayerDead = false;
-            beldariabase.PlayAudioClip(test6, beldariabase.SoundFX);
+            beldariabase.PlayAudioClip(overlay, beldariabase.SoundFX);
 
         }
         else
@@ -68,7 +66,7 @@ internal class MouthDogPatch
             }
             // Clearing running here lets only one frame skip the fade after a kill.
             running = false;
-            test6.GetComponent<Image>().color = transcolor;
+            overlay.GetComponent<Image>().color = transcolor;
         }
     }
 
