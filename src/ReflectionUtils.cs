@@ -9,8 +9,8 @@ internal static class ReflectionUtils
         public static T GetPrivateField<T>(this object obj, string field)
         {
             // GetField returns null if the field is missing or declared only on a base type.
-            FieldInfo propertyInfo = obj.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance);
-            return (T) propertyInfo.GetValue(obj);
+            FieldInfo fieldInfo = obj.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance);
+            return (T) fieldInfo.GetValue(obj);
         }
 
 }
